@@ -20,7 +20,7 @@ public class FireSnipeHud : MonoBehaviour
 
 			// The rect_* rects are GUI coordinates with a top-left origin. Touch positions start
 			// bottom-left, so touches are tested against rect2 and rect_reload2 instead.
-			rect_fire = new Rect(Screen.width-fire_button.x-(Screen.width/40), Screen.height-(Screen.height/4)-(Screen.height/40), fire_button.x, fire_button.y);
+			rect_fire = new Rect(Screen.width-fire_button.x-(Screen.width/40), Screen.height-fire_button.y-(Screen.height/40), fire_button.x, fire_button.y);
 			rect2 = new Rect(Screen.width-fire_button.x-(Screen.width/40), (Screen.height/40), fire_button.x, fire_button.y);
 
 			rect_reload = new Rect(Screen.width-(Screen.width/10)-(Screen.width/40), Screen.height/2, (Screen.width/11.5F), Screen.height/8);
