@@ -69,7 +69,7 @@ namespace UnityEngine
 	public static class Screen { public static int width = 1280, height = 800; }
 	public static class Time { public static float deltaTime = 0.02F; }
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Stationary }
 	public struct Touch {
 		public Vector2 position;
 		public TouchPhase phase;
