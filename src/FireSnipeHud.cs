@@ -13,19 +13,17 @@ public class FireSnipeHud : MonoBehaviour
 	private Rect rect_reload2;
 
 	public virtual void Awake (){
-		if(true){
-			// Integer division: on 1280x800 each button is 160x160.
-			fire_button.x = Screen.width / 8;
-			fire_button.y = Screen.height / 5;
+		// Integer division: on 1280x800 each button is 160x160.
+		fire_button.x = Screen.width / 8;
+		fire_button.y = Screen.height / 5;
 
-			// The rect_* rects are GUI coordinates with a top-left origin. Touch positions start
-			// bottom-left, so touches are tested against rect2 and rect_reload2 instead.
-			rect_fire = new Rect(Screen.width-fire_button.x-(Screen.width/40), Screen.height-fire_button.y-(Screen.height/40), fire_button.x, fire_button.y);
-			rect2 = new Rect(Screen.width-fire_button.x-(Screen.width/40), (Screen.height/40), fire_button.x, fire_button.y);
+		// The rect_* rects are GUI coordinates with a top-left origin. Touch positions start
+		// bottom-left, so touches are tested against rect2 and rect_reload2 instead.
+		rect_fire = new Rect(Screen.width-fire_button.x-(Screen.width/40), Screen.height-fire_button.y-(Screen.height/40), fire_button.x, fire_button.y);
+		rect2 = new Rect(Screen.width-fire_button.x-(Screen.width/40), (Screen.height/40), fire_button.x, fire_button.y);
 
-			rect_reload = new Rect(Screen.width-(Screen.width/10)-(Screen.width/40), Screen.height/2, (Screen.width/11.5F), Screen.height/8);
-			rect_reload2 = new Rect(Screen.width-(Screen.width/10)-(Screen.width/40), Screen.height/2-(Screen.height/8), (Screen.width/11.5F), Screen.height/8);
-		}
+		rect_reload = new Rect(Screen.width-(Screen.width/10)-(Screen.width/40), Screen.height/2, (Screen.width/11.5F), Screen.height/8);
+		rect_reload2 = new Rect(Screen.width-(Screen.width/10)-(Screen.width/40), Screen.height/2-(Screen.height/8), (Screen.width/11.5F), Screen.height/8);
 	}
 
 	public virtual void LateUpdate (){
@@ -44,15 +42,13 @@ public class FireSnipeHud : MonoBehaviour
 	}
 	
 	public virtual void OnGUI (){
-		if(true){	
-			// These buttons only draw the controls. Presses are read from touches in LateUpdate.
-			if(GUI.Button(new Rect(rect_fire), string.Empty, guiSkin.customStyles[0])){
-				
-			}
+		// These buttons only draw the controls. Presses are read from touches in LateUpdate.
+		if(GUI.Button(rect_fire, string.Empty, guiSkin.customStyles[0])){
 			
-			if(GUI.Button(new Rect(rect_reload), string.Empty, guiSkin.customStyles[1])){
-				
-			}
+		}
+		
+		if(GUI.Button(rect_reload, string.Empty, guiSkin.customStyles[1])){
+			
 		}
 	}
 }
