@@ -8,7 +8,7 @@ public class FireSnipeHud : MonoBehaviour
 	public GameObject snipe;
 	private Vector2 fire_button;
 	private Rect rect_fire;
-	private Rect rect2;
+	private Rect rect_fire2;
 	private Rect rect_reload;
 	private Rect rect_reload2;
 
@@ -18,9 +18,9 @@ public class FireSnipeHud : MonoBehaviour
 		fire_button.y = Screen.height / 5;
 
 		// The rect_* rects are GUI coordinates with a top-left origin. Touch positions start
-		// bottom-left, so touches are tested against rect2 and rect_reload2 instead.
+		// bottom-left, so touches are tested against rect_fire2 and rect_reload2 instead.
 		rect_fire = new Rect(Screen.width-fire_button.x-(Screen.width/40), Screen.height-fire_button.y-(Screen.height/40), fire_button.x, fire_button.y);
-		rect2 = new Rect(Screen.width-fire_button.x-(Screen.width/40), (Screen.height/40), fire_button.x, fire_button.y);
+		rect_fire2 = new Rect(Screen.width-fire_button.x-(Screen.width/40), (Screen.height/40), fire_button.x, fire_button.y);
 
 		rect_reload = new Rect(Screen.width-(Screen.width/10)-(Screen.width/40), Screen.height/2, (Screen.width/11.5F), Screen.height/8);
 		rect_reload2 = new Rect(Screen.width-(Screen.width/10)-(Screen.width/40), Screen.height/2-(Screen.height/8), (Screen.width/11.5F), Screen.height/8);
@@ -31,7 +31,7 @@ public class FireSnipeHud : MonoBehaviour
 			for(int i=0;i<Input.touchCount;i++){
 				var touch =Input.GetTouch(i);
 				// Only a touch's first frame counts, so holding a finger does not re-trigger.
-				if(rect2.Contains(touch.position)&&touch.phase == TouchPhase.Began){
+				if(rect_fire2.Contains(touch.position)&&touch.phase == TouchPhase.Began){
 					fire.SetActive(true);
 				}
 				if(rect_reload2.Contains(touch.position)&&touch.phase == TouchPhase.Began){
