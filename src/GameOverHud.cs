@@ -43,7 +43,7 @@ public class GameOverHud : MonoBehaviour
 			// State 9 makes Main_flow show the game-over panel, which then moves the state to 10.
 			Main_flow.game_state = 9;
 			
-			((FireSnipeHud)gameObject.GetComponent(typeof(FireSnipeHud))).enabled = false;
+			gameObject.GetComponent<FireSnipeHud>().enabled = false;
 			
 			if(PlayerPrefs.GetInt("Local_Score")>PlayerPrefs.GetInt("High_Score")){
 				PlayerPrefs.SetInt("High_Score",PlayerPrefs.GetInt("Local_Score"));

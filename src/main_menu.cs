@@ -32,7 +32,7 @@ public class main_menu : MonoBehaviour
 			time_count = 0;
 			Main_flow.game_state = 9;
 			
-			((FireSnipeHud)gameObject.GetComponent(typeof(FireSnipeHud))).enabled = false;
+			gameObject.GetComponent<FireSnipeHud>().enabled = false;
 			
 			if(PlayerPrefs.GetInt("Local_Score")>PlayerPrefs.GetInt("High_Score")){
 				PlayerPrefs.SetInt("High_Score",PlayerPrefs.GetInt("Local_Score"));

@@ -21,7 +21,7 @@ namespace UnityEngine
 			activeSelf = value;
 			Console.WriteLine(name + " active: " + value);
 		}
-		public MonoBehaviour GetComponent (Type type){ return components.Find(type.IsInstanceOfType); }
+		public T GetComponent<T> () where T : MonoBehaviour { return (T)components.Find(component => component is T); }
 		public T AddComponent<T> () where T : MonoBehaviour, new() {
 			var component = new T { gameObject = this };
 			components.Add(component);

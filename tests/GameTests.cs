@@ -15,7 +15,7 @@ public class GameTests
 
 	static void Run (string commands){ Player.Run(new StringReader(commands)); }
 
-	static T Script<T> () where T : MonoBehaviour { return (T)Player.root.GetComponent(typeof(T)); }
+	static T Script<T> () where T : MonoBehaviour { return Player.root.GetComponent<T>(); }
 
 	[Fact]
 	public void MenuStartButtonLoadsTheRoundAndEscapeQuits (){
