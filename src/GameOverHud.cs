@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityScript.Lang;
 
 [System.Serializable]
 public class GameOverHud : MonoBehaviour
@@ -101,7 +100,7 @@ public class GameOverHud : MonoBehaviour
 	//auto screen resizer
 	static public void AutoResize(int screenWidth,int  screenHeight) {
 		// On 1920x1200 both factors are 1.5. Other aspect ratios stretch unevenly.
-		Vector2 rs = new Vector2(UnityBuiltins.parseFloat(Screen.width) / screenWidth, UnityBuiltins.parseFloat(Screen.height) / screenHeight);
+		Vector2 rs = new Vector2((float)Screen.width / screenWidth, (float)Screen.height / screenHeight);
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(rs.x,rs.y, 1));
 	}
 }

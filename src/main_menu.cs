@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityScript.Lang;
 
 [System.Serializable]
 public class main_menu : MonoBehaviour
@@ -72,7 +71,7 @@ public class main_menu : MonoBehaviour
 	//auto screen resizer
 	static public void AutoResize(int screenWidth,int  screenHeight) {
 		// Same scaling as GameOverHud, e.g. 2560x1600 gives a factor of 2 on both axes.
-		Vector2 rs = new Vector2(UnityBuiltins.parseFloat(Screen.width) / screenWidth, UnityBuiltins.parseFloat(Screen.height) / screenHeight);
+		Vector2 rs = new Vector2((float)Screen.width / screenWidth, (float)Screen.height / screenHeight);
 		GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(rs.x,rs.y, 1));
 	}
 }

@@ -123,8 +123,3 @@ namespace UnityEngine
 		public static void Quit (){ quit = true; }
 	}
 }
-
-namespace UnityScript.Lang
-{
-	public static class UnityBuiltins { public static float parseFloat (int value){ return value; } }
-}
